@@ -119,7 +119,7 @@ public static class Program
         }
     }
 
-    static string Tag(Transform button) => button.GetChild(3).GetChild(1).GetComponent<Text>().text;
+    public static string Tag(Transform button) => button.GetChild(3).GetChild(1).GetComponent<Text>().text;
 
     static GameObject Child(GameObject parent,string name) {
         GameObject child=new GameObject(name);

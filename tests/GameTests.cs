@@ -118,6 +118,6 @@ public class GameTests
     static string Show(CharacterShop shop,int index) {
         Transform button=shop.transform.GetChild(index);
         bool On(Transform child) => child.gameObject.activeSelf;
-        return string.Join(" ",button.GetChild(3).GetChild(1).GetComponent<Text>().text,On(button.GetChild(1)),On(button.GetChild(3).GetChild(0)),On(button.GetChild(2)));
+        return string.Join(" ",Program.Tag(button),On(button.GetChild(1)),On(button.GetChild(3).GetChild(0)),On(button.GetChild(2)));
     }
 }
