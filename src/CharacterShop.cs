@@ -27,7 +27,7 @@ public class CharacterShop : MonoBehaviour
         totalCoinsTxt.text=CoinManager.Instance.Coins.ToString();
         // Opens on the page holding the selected character; four per page, so index 9 opens page
         // 2.
-        currentSetIndex=Mathf.FloorToInt(CharacterManager.Instance.SelectedIndex/4);
+        currentSetIndex=CharacterManager.Instance.SelectedIndex/4;
 
         rect=GetComponent<RectTransform>();
 
@@ -45,7 +45,7 @@ public class CharacterShop : MonoBehaviour
             RectTransform rect=character.GetComponent<RectTransform>();
             // Slot in the two-by-two grid and page number: i = 6 gives slot 2 on page 1.
             int j=i%4;
-            int k=Mathf.FloorToInt(i/4);
+            int k=i/4;
 
             // Pages sit screenWidth apart, so slot 2 on page 1 lands at (380, -100).
             switch(j){
