@@ -44,22 +44,22 @@ public class CharacterShop : MonoBehaviour
 
             RectTransform rect=character.GetComponent<RectTransform>();
             // Slot in the two-by-two grid and page number: i = 6 gives slot 2 on page 1.
-            int j=i%4;
-            int k=i/4;
+            int slot=i%4;
+            int page=i/4;
 
             // Pages sit screenWidth apart, so slot 2 on page 1 lands at (380, -100).
-            switch(j){
+            switch(slot){
                 case 0:
-                    rect.anchoredPosition=new Vector2(-100+(k*screenWidth),100);
+                    rect.anchoredPosition=new Vector2(-100+(page*screenWidth),100);
                     break;
                    case 1:
-                    rect.anchoredPosition=new Vector2(100+(k*screenWidth),100);
+                    rect.anchoredPosition=new Vector2(100+(page*screenWidth),100);
                     break;
                      case 2:
-                    rect.anchoredPosition=new Vector2(-100+(k*screenWidth),-100);
+                    rect.anchoredPosition=new Vector2(-100+(page*screenWidth),-100);
                     break;
                      case 3:
-                    rect.anchoredPosition=new Vector2(100+(k*screenWidth),-100);
+                    rect.anchoredPosition=new Vector2(100+(page*screenWidth),-100);
                     break;
             }
 
@@ -84,8 +84,8 @@ public class CharacterShop : MonoBehaviour
             }
             // Ends as the highest page index, the limit for swiping forward; nine characters give
             // 2.
-            if(k>setIndex){
-                setIndex=k;
+            if(page>setIndex){
+                setIndex=page;
             }
         }
 
@@ -119,9 +119,9 @@ public class CharacterShop : MonoBehaviour
 
     }
 
-    public void CharacterButtonOnClick(int num,GameObject characterButton){
+    public void CharacterButtonOnClick(int index,GameObject characterButton){
         SoundManager.Instance.PlaySound(SoundManager.Instance.unlock,true);
-        GameObject character=CharacterManager.Instance.characters[num];
+        GameObject character=CharacterManager.Instance.characters[index];
         CharacterInfo characterInfo=character.GetComponent<CharacterInfo>();
 
         // Unlocked characters get selected; locked ones attempt Unlock(), and the button and coin
@@ -129,7 +129,7 @@ public class CharacterShop : MonoBehaviour
         if(characterInfo.IsUnlocked){
             GameObject outline=characterButton.transform.GetChild(2).gameObject;
             outline.SetActive(true);
-            CharacterManager.Instance.SelectedIndex=num;
+            CharacterManager.Instance.SelectedIndex=index;
         }else if(!characterInfo.IsUnlocked&&characterInfo.Unlock()){
             characterButton.transform.GetChild (3).GetComponent<Image> ().color = Color.green;
             GameObject txt=characterButton.transform.GetChild(3).GetChild(1).gameObject;
