@@ -67,8 +67,7 @@ public class CharacterShop : MonoBehaviour
             GameObject characterObj=CharacterManager.Instance.characters[i];
             image.sprite=characterObj.GetComponent<SpriteRenderer>().sprite;
             CharacterInfo characterInfo=characterObj.GetComponent<CharacterInfo>();
-            GameObject txt=character.transform.GetChild(3).GetChild(1).gameObject;
-            Text text=txt.GetComponent<Text>();
+            Text text=character.transform.GetChild(3).GetChild(1).GetComponent<Text>();
             text.text=characterInfo.characterPrice.ToString();
 
             if(characterInfo.IsUnlocked){
@@ -132,8 +131,7 @@ public class CharacterShop : MonoBehaviour
             CharacterManager.Instance.SelectedIndex=index;
         }else if(!characterInfo.IsUnlocked&&characterInfo.Unlock()){
             characterButton.transform.GetChild (3).GetComponent<Image> ().color = Color.green;
-            GameObject txt=characterButton.transform.GetChild(3).GetChild(1).gameObject;
-            Text text=txt.GetComponent<Text>();
+            Text text=characterButton.transform.GetChild(3).GetChild(1).GetComponent<Text>();
             text.text="Unlocked";
             characterButton.transform.GetChild(3).GetChild(0).gameObject.SetActive(false);
             totalCoinsTxt.text=CoinManager.Instance.Coins.ToString();
