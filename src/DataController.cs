@@ -41,7 +41,7 @@ public class DataController
 
     public static int Get_TS_Level()
     {
-        return 20;
+        return (int)Max_TS_Level;
     }
 
     public static float GetShieldTime()
